@@ -45,7 +45,7 @@ public class AdsInit : MonoBehaviour
 		float	timer	=	2;
 		while(adShowed == false)
 		{
-			timer	-=	Time.deltaTime;
+			timer	-=	0.25f;
 			if(AdsManager.IsInterstitialAdAvailable())
 			{
 				adShowed	=	true;

@@ -54,7 +54,7 @@ namespace GooglePlayGames
 
 		public void ShowLeaderboardUI()
 		{
-			foreach(KeyValuePair<string, long> best in bestScores)	Debug.Log("Play Games leaderboard: " + best.Key + " " + best.Value);
+			Debug.Log("Play Games leaderboards: " + string.Join(", ", bestScores));
 		}
 
 		public void ShowAchievementsUI()

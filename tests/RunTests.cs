@@ -144,26 +144,18 @@ public class RunTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(100, GameServicesManager.achievement_first_step)]
-	[InlineData(110, null)]
-	[InlineData(220, GameServicesManager.achievement_no_kidding)]
-	[InlineData(221, null)]
-	public void SpeedAchievementsUnlockInsideTheirWindows(float kmh, string achievement)
+	[InlineData(100, 0, GameServicesManager.achievement_first_step)]
+	[InlineData(110, 0, null)]
+	[InlineData(220, 0, GameServicesManager.achievement_no_kidding)]
+	[InlineData(221, 0, null)]
+	[InlineData(0, 25000, null)]
+	[InlineData(0, 25001, GameServicesManager.achievement_bronze_medal)]
+	[InlineData(0, 35000, null)]
+	public void SpeedAndScoreAchievementsUnlockInsideTheirWindows(float kmh, float score, string achievement)
 	{
 		StartRun();
 		ClearLog();
 		ScoreManager.instance.CheckUnlockSpeedAchievement(kmh / 3.6f);
-		Assert.Equal(achievement == null ? "" : "Play Games: progress 100 on " + achievement, Log.Trim());
-	}
-
-	[Theory]
-	[InlineData(25000, null)]
-	[InlineData(25001, GameServicesManager.achievement_bronze_medal)]
-	[InlineData(35000, null)]
-	public void ScoreAchievementsUnlockInsideTheirWindows(float score, string achievement)
-	{
-		StartRun();
-		ClearLog();
 		ScoreManager.instance.CheckUnlockScoreAchievement(score);
 		Assert.Equal(achievement == null ? "" : "Play Games: progress 100 on " + achievement, Log.Trim());
 	}

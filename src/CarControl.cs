@@ -14,7 +14,7 @@ public class CarControl : MonoBehaviour
 	public	Vector3	speed;
 	
 	public	float	acceleration	=	5f;
-	public	float	maxSpeed		=	60f;
+	public	float	maxSpeed		=	65f;
 	public	float	sideSpeed		=	5f;
 	
 	void Awake()

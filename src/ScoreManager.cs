@@ -200,8 +200,7 @@ public class ScoreManager: MonoBehaviour
 	
 	public	void	CheckUnlockSpeedAchievement(float speed)
 	{
-		// Speed is in m/s and rounded to km/h; a tick that skips a window, for example jumping
-		// from 219 to 221, misses that unlock.
+		// Speed is in m/s and rounded to km/h.
 		speedInKmH	=	Mathf.RoundToInt(speed * 3.6f);
 		
 		if(speedInKmH >= 100 && speedInKmH < 110)
@@ -224,7 +223,7 @@ public class ScoreManager: MonoBehaviour
 		{
 			GameServicesManager.UnlockAchievement(GameServicesManager.achievement_sense_of_speed);
 		}
-		else if(speedInKmH >= 220 && speedInKmH < 221)
+		else if(speedInKmH >= 220 && speedInKmH < 230)
 		{
 			GameServicesManager.UnlockAchievement(GameServicesManager.achievement_no_kidding);
 		}

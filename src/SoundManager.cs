@@ -47,8 +47,8 @@ public class SoundManager : MonoBehaviour
 		// Mute is read once in Start, so a later settings change needs soundEnabled set here too.
 		if(soundEnabled && clip != null)
 		{
-			// One-shot clips play at the camera's position and do not use this source's volume.
-			AudioSource.PlayClipAtPoint(clip, Camera.main.transform.position);
+			// One-shot clips play at the camera's position with this source's volume.
+			AudioSource.PlayClipAtPoint(clip, Camera.main.transform.position, audioSource.volume);
 		}
 	}
 }

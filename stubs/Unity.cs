@@ -447,9 +447,9 @@ namespace UnityEngine
 		public void Play() { isPlaying = true; }
 		public void Pause() { isPlaying = false; }
 
-		public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume = 1f)
 		{
-			Debug.Log("Audio: plays " + clip.name + " at " + position);
+			Debug.Log("Audio: plays " + clip.name + " at " + position + ", volume " + volume);
 		}
 	}
 

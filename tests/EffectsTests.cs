@@ -29,7 +29,7 @@ public class EffectsTests : GameTest
 		ClearLog();
 		SoundManager.instance.PlayClipButton();
 		SoundManager.instance.PlayClipCrash();
-		Assert.Equal("Audio: plays button at (0.0, 3.0, -6.0)\nAudio: plays crash at (0.0, 3.0, -6.0)", Log.Trim().Replace("\r", ""));
+		Assert.Equal("Audio: plays button at (0.0, 3.0, -6.0), volume 0.5\nAudio: plays crash at (0.0, 3.0, -6.0), volume 0.5", Log.Trim().Replace("\r", ""));
 	}
 
 	[Fact]

@@ -147,7 +147,7 @@ public class RunTests : GameTest
 	[InlineData(100, 0, GameServicesManager.achievement_first_step)]
 	[InlineData(110, 0, null)]
 	[InlineData(220, 0, GameServicesManager.achievement_no_kidding)]
-	[InlineData(221, 0, null)]
+	[InlineData(230, 0, null)]
 	[InlineData(0, 25000, null)]
 	[InlineData(0, 25001, GameServicesManager.achievement_bronze_medal)]
 	[InlineData(0, 35000, null)]

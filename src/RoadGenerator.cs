@@ -11,7 +11,7 @@ public class RoadGenerator : MonoBehaviour
 	public	GameObject[]	roadPrefabs;
 	private	List<GameObject>	roadInstanceList	=	new List<GameObject>();
 	
-	private List<int>	roadIdsOrigial	=	new List<int>();
+	private List<int>	roadIdsOriginal	=	new List<int>();
 	private	List<int>	roadIdsForRandom	=	new List<int>();
 	private	int[]	roadIdsCurrent	=	new int[3];
 	private	int		numRoadsActive	=	3;
@@ -46,10 +46,10 @@ public class RoadGenerator : MonoBehaviour
 			roadInstance.name			=	"Road_" + i.ToString();
 			roadInstance.SetActive(false);
 			roadInstanceList.Add(roadInstance);
-			roadIdsOrigial.Add(i);
+			roadIdsOriginal.Add(i);
 		}
 		
-		roadIdsForRandom.AddRange(roadIdsOrigial);
+		roadIdsForRandom.AddRange(roadIdsOriginal);
 		
 		GameObject	firstRoad	=	roadInstanceList[0];
 		firstRoad.SetActive(true);

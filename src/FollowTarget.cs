@@ -13,6 +13,6 @@ public class FollowTarget : MonoBehaviour
 	/// </summary>
 	void LateUpdate ()
 	{
-		transform.position = new Vector3(target.position.x, target.position.y,target.position.z)+ offset;    
+		transform.position = target.position + offset;
 	}
 }
